@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using System.Data.Sql;
 
 namespace Dordaren.TddWithRepository.Business
 {
